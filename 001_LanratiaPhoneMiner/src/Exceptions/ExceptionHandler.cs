@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using Lanratia.PhoneMiner.Core;
-using Lanratia.PhoneMiner.Forms;
+using Lanratia.PhoneMiner.UI.Forms;
 using NLog;
 
 namespace Lanratia.PhoneMiner.Exceptions {

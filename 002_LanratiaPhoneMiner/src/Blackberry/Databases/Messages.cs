@@ -8,7 +8,7 @@ namespace Lanratia.PhoneMiner.Blackberry.Databases
 {
     public class Messages : IpdDatabase
     {
-        private Dictionary<string, IpdFieldInfo> knownFields;
+        private Dictionary<string, BackupFieldInfo> knownFields;
 
         public Messages(IBlackberryBackup document, ushort id, string name)
             : base(document, id, name)

@@ -25,7 +25,7 @@ namespace Lanratia.PhoneMiner.Blackberry.Databases
         {
         }
 
-        private Dictionary<String, IpdFieldInfo> knownFields;
+        private Dictionary<String, BackupFieldInfo> knownFields;
         public override void AddField(IpdRecord record, Int32 fieldType, Byte[] rawData)
         {
             switch (fieldType)

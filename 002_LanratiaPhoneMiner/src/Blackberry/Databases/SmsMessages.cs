@@ -13,7 +13,7 @@ namespace Lanratia.PhoneMiner.Blackberry.Databases
             Inbox = 1
         }
 
-        private Dictionary<string, IpdFieldInfo> knownFields;
+        private Dictionary<string, BackupFieldInfo> knownFields;
 
         public SmsMessages(IBlackberryBackup document, ushort id, string name)
             : base(document, id, name)
