@@ -94,9 +94,11 @@ namespace Lanratia.PhoneMiner.Blackberry
                 IpdDatabase database = this.Databases[id];
                 var record = new IpdRecord(database, BitConverter.ToUInt32(data, 3));
                 // The version, handle and unique id come first; then each field is a length, a type and its data.
-                for (int offset = 7; offset + 3 <= data.Length; offset += 3 + BitConverter.ToUInt16(data, offset))
+                for (int offset = 7; offset + 3 <= data.Length; )
                 {
-                    database.AddField(record, data[offset + 2], data.Skip(offset + 3).Take(BitConverter.ToUInt16(data, offset)).ToArray());
+                    int length = BitConverter.ToUInt16(data, offset);
+                    database.AddField(record, data[offset + 2], data.Skip(offset + 3).Take(length).ToArray());
+                    offset += 3 + length;
                 }
 
                 database.Records.Add(record);
