@@ -13,7 +13,6 @@ namespace Lanratia.PhoneMiner.UI.Forms
     {
         #region Fields
 
-        private IContainer components;
         private LabelControl labelControl1;
         private SimpleButton okButton;
         private SimpleButton cancelButton;
@@ -89,21 +88,6 @@ namespace Lanratia.PhoneMiner.UI.Forms
         #endregion
 
         #region Designer
-
-        /// <summary>
-        /// Releases the resources used by the form.
-        /// </summary>
-        /// <param name="disposing">true to release both managed and unmanaged resources; false to release only unmanaged resources.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-
-            base.Dispose(disposing);
-        }
-
 
         /// <summary>
         /// Creates and lays out the form's controls.
