@@ -74,12 +74,12 @@ namespace Lanratia.PhoneMiner
         public T Get<T>(string fieldName,T defaultValue) 
         {
             // Names may repeat in Fields; only the first match is ever read.
-            BackupField _FieldDef = this.Fields.FirstOrDefault(e=> e.Name == fieldName);
-            if (  _FieldDef == null) return defaultValue;
+            BackupField field = this.Fields.FirstOrDefault(e=> e.Name == fieldName);
+            if (  field == null) return defaultValue;
 
             try
             {
-                return (T)_FieldDef.Data;
+                return (T)field.Data;
 
             }catch{ return defaultValue; }
 
@@ -96,16 +96,16 @@ namespace Lanratia.PhoneMiner
         /// </summary>
         public string GetString(string fieldName,string defaultValue)
         {
-            BackupField _FieldDef = this.Fields.FirstOrDefault(e=> e.Name == fieldName);
-            if (  _FieldDef == null) return defaultValue;
+            BackupField field = this.Fields.FirstOrDefault(e=> e.Name == fieldName);
+            if (  field == null) return defaultValue;
 
-            return _FieldDef.ToString();
+            return field.ToString();
         }
 
         public string[] GetStringArray(string fieldName)
         {
             // Always a one-element array, holding null when the field is missing.
-            return (new string[] { GetString(fieldName) });
+            return new string[] { GetString(fieldName) };
 
         }
 
@@ -136,7 +136,7 @@ namespace Lanratia.PhoneMiner
     }
 
     /// <summary>
-    /// Provides a basic implemenation for a field header.
+    /// Provides a basic implementation for a field header.
     /// </summary>
     [System.Diagnostics.DebuggerDisplay("{Name}")]
     public class BackupFieldInfo : IBackupFieldInfo
